@@ -3,6 +3,8 @@ using System;
 using System.Reflection;
 using System.Diagnostics;
 
+[assembly: log4net.Config.XmlConfigurator(Watch = true)]
+
 namespace FENDEDOR.common
 {
     /// <summary>
