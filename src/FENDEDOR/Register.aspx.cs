@@ -25,7 +25,7 @@ namespace FENDEDOR
             SortHashtable htParam = new SortHashtable();
             htParam.Add("USERNAME", RegisterUser.UserName);
             ds = AccessHelper.ExecuteDataSet(ProjectConst.SQL00001, htParam);
-            if (ds.Tables[0].Rows.Count == 0)
+            if (ds.Tables[0].Rows.Count > 0)
             {
                 Panel pnlErrPlaceHolder = (Panel)this.RegisterUser.CreateUserStep.ContentTemplateContainer.FindControl("pnlErrPlaceHolder");
                 //设置错误信息
@@ -40,6 +40,8 @@ namespace FENDEDOR
             htParam.Add("PASSWORD", RegisterUser.Password);
             htParam.Add("NickName", txtNickName.Text);
             htParam.Add("DELFLG", ProjectConst.DELFLG_0);
+            htParam.Add("LEVEL", ProjectConst.LEVEL_9);
+            htParam.Add("SHOPID", string.Empty);
             htParam.Add("INSERTDATE", execDatetime.ToString(ProjectConst.DATETIME_FORMAT_YYYYMMDD));
             htParam.Add("INSERTTIME", execDatetime.ToString(ProjectConst.DATETIME_FORMAT_HHMMSS));
             htParam.Add("INSERTUSER", RegisterUser.UserName);
