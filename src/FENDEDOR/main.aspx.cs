@@ -41,6 +41,14 @@ namespace FENDEDOR
         /// </summary>
         private Dictionary<DateTime, ReserveDateType> dicCalendarDate;
 
+        /// <summary>
+        /// 画面使用的用户名：普通会员为自己的用户名，管理员为空（全部用户）
+        /// </summary>
+        private string PageUserName
+        {
+            get { return ddlSelectShop.Enabled ? string.Empty : Convert.ToString(Session[ProjectConst.SESSION_LOGIN_USERNAME]); }
+        }
+
         #region 页面load
         /// <summary>
         /// 页面load
@@ -96,6 +104,11 @@ namespace FENDEDOR
                 this.SetChineseCalendar(selectDate);
                 this.ShowBookInfo(ddlSelectShop.SelectedValue, userName, selectDate.ToString("yyyyMMdd"));
             }
+            else
+            {
+                //回发时也设置日历上的预约日期
+                this.SetCalendarDate(ddlSelectShop.SelectedValue, this.PageUserName);
+            }
         }
         #endregion
 
@@ -120,6 +133,7 @@ namespace FENDEDOR
         protected void Calendar1_SelectionChanged(object sender, EventArgs e)
         {
             this.SetChineseCalendar(Calendar1.SelectedDate);
+            this.ShowBookInfo(ddlSelectShop.SelectedValue, this.PageUserName, Calendar1.SelectedDate.ToString("yyyyMMdd"));
         }
         #endregion
 
@@ -434,15 +448,15 @@ namespace FENDEDOR
             DataSet ds = new DataSet();
             DataTable dt = new DataTable();
             SortHashtable htParam = new SortHashtable();
-            if (!string.IsNullOrEmpty(userName))
-            {
-                htParam.Add("USERNAME", userName);
-            }
             if (!string.IsNullOrEmpty(shopId))
             {
                 htParam.Add("SHOPID", shopId);
             }
             htParam.Add("BOOKINGDATE", bookDate);
+            if (!string.IsNullOrEmpty(userName))
+            {
+                htParam.Add("USERNAME", userName);
+            }
             ds = AccessHelper.ExecuteDataSet(ProjectConst.SQL00014, htParam);
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {

@@ -156,8 +156,8 @@ namespace FENDEDOR.Tests
         /// </summary>
         public string Text(string id)
         {
-            Match m = Regex.Match(Html, "<(span|div) id=\"[^\"]*" + id + "\"[^>]*>(.*?)</\\1>", RegexOptions.Singleline);
-            return m.Success ? Regex.Replace(m.Groups[2].Value, "<[^>]*>|\\s+", " ").Trim() : null;
+            Match m = Regex.Match(Html, "<(?<t>span|div|table)[^>]* id=\"[^\"]*" + id + "\"[^>]*>(?<c>(?><\\k<t>[ >](?<o>)|</\\k<t>>(?<-o>)|(?!</?\\k<t>[ >])[\\s\\S])*)(?(o)(?!))</\\k<t>>");
+            return m.Success ? Regex.Replace(m.Groups["c"].Value, "(<[^>]*>|\\s)+", " ").Trim() : null;
         }
 
         private Browser Send(Dictionary<string, string> form, (string id, string value)[] values)
@@ -176,7 +176,7 @@ namespace FENDEDOR.Tests
 
         private string Name(string id)
         {
-            return Regex.Match(Html, "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
+            return Regex.Match(Html, "(?:name=\"|__doPostBack\\(')([^\"']*\\$" + id + ")[\"']").Groups[1].Value;
         }
 
         private Dictionary<string, string> Fields()
