@@ -14,8 +14,9 @@
                 <asp:Label ID="lblChineseDate" runat="server" />
                 <asp:Label ID="lblAnimal" runat="server" />
             </p>
-            <asp:GridView ID="gvBookInfo" runat="server" AutoGenerateColumns="false">
+            <asp:GridView ID="gvBookInfo" runat="server" AutoGenerateColumns="false" DataKeyNames="ID" OnSelectedIndexChanged="gvBookInfo_SelectedIndexChanged">
                 <Columns>
+                    <asp:CommandField ShowSelectButton="true" SelectText="选择" />
                     <asp:BoundField DataField="SHOPNAME" HeaderText="店铺" />
                     <asp:BoundField DataField="BOOKINGDATETYPE" HeaderText="预订时间" />
                     <asp:BoundField DataField="TABLECOUNT" HeaderText="宴会席数" />

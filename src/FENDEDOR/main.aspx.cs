@@ -171,7 +171,13 @@ namespace FENDEDOR
         /// <param name="e">事件消息</param>
         protected void btnEdit_Click(object sender, EventArgs e)
         {
-
+            SortHashtable htParam = new SortHashtable();
+            htParam.Add("TABLECOUNT", txtBookingTableCount.Text);
+            htParam.Add("BACKTABLECOUNT", txtBackTableCount.Text);
+            htParam.Add("BOOKINGTYPE", ddlBookingType.SelectedValue);
+            htParam.Add("NOTES", txtNotes.Text);
+            htParam.Add("NOTESPS", txtNotesPS.Text);
+            this.UpdateBookInfo(htParam);
         }
         #endregion
 
@@ -183,7 +189,36 @@ namespace FENDEDOR
         /// <param name="e">事件消息</param>
         protected void btnDelete_Click(object sender, EventArgs e)
         {
+            SortHashtable htParam = new SortHashtable();
+            htParam.Add("DELFLG", ProjectConst.DELFLG_D);
+            this.UpdateBookInfo(htParam);
+        }
+        #endregion
 
+        #region 选择预约
+        /// <summary>
+        /// 选择预约：把选中的预约读入表单，可以编辑和删除
+        /// </summary>
+        /// <param name="sender">引发对象</param>
+        /// <param name="e">事件消息</param>
+        protected void gvBookInfo_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            SortHashtable htParam = new SortHashtable();
+            htParam.Add("ID", Convert.ToString(this.gvBookInfo.SelectedDataKey.Value));
+            DataRow row = AccessHelper.ExecuteDataSet(ProjectConst.SQL00011, htParam).Tables[0].Rows[0];
+
+            this.hdfSelectDate.Value = Convert.ToString(row["BOOKINGDATE"]);
+            this.txtSelectDate.Text = ProjectUtil.FormatDateTime(this.hdfSelectDate.Value);
+            this.ddlBookingShop.SelectedValue = Convert.ToString(row["SHOPID"]);
+            this.ddlBookingDatetype.SelectedValue = Convert.ToString(row["BOOKINGDATETYPE"]);
+            this.txtBookingTableCount.Text = Convert.ToString(row["TABLECOUNT"]);
+            this.txtBackTableCount.Text = Convert.ToString(row["BACKTABLECOUNT"]);
+            this.ddlBookingType.SelectedValue = Convert.ToString(row["BOOKINGTYPE"]);
+            this.txtNotes.Text = Convert.ToString(row["NOTES"]);
+            this.txtNotesPS.Text = Convert.ToString(row["NOTESPS"]);
+
+            this.btnEdit.Enabled = true;
+            this.btnDelete.Enabled = true;
         }
         #endregion
 
@@ -242,6 +277,34 @@ namespace FENDEDOR
             }
         }
         #endregion
+
+        /// <summary>
+        /// 更新选中的预约（SQL00013），然后初始化项目并刷新日历和预约一览
+        /// </summary>
+        /// <param name="setParam">要更新的项目，空值不更新</param>
+        private void UpdateBookInfo(SortHashtable setParam)
+        {
+            DateTime execDatetime = DateTime.Now;
+            SortHashtable htParam = new SortHashtable();
+            htParam.Add("UPDATEDATE", execDatetime.ToString(ProjectConst.DATETIME_FORMAT_YYYYMMDD));
+            htParam.Add("UPDATETIME", execDatetime.ToString(ProjectConst.DATETIME_FORMAT_HHMMSS));
+            htParam.Add("UPDATEUSER", Convert.ToString(Session[ProjectConst.SESSION_LOGIN_USERNAME]));
+            foreach (string key in setParam.Keys)
+            {
+                if (!string.IsNullOrEmpty(Convert.ToString(setParam[key])))
+                {
+                    htParam.Add(key, setParam[key]);
+                }
+            }
+            htParam.Add("ID", Convert.ToString(this.gvBookInfo.SelectedDataKey.Value));
+            AccessHelper.ExecuteNonQuery(ProjectConst.SQL00013, htParam);
+
+            string bookDate = this.hdfSelectDate.Value;
+            this.InitItems();
+            this.gvBookInfo.SelectedIndex = -1;
+            this.SetCalendarDate(ddlSelectShop.SelectedValue, this.PageUserName);
+            this.ShowBookInfo(ddlSelectShop.SelectedValue, this.PageUserName, bookDate);
+        }
 
         /// <summary>
         /// 设置农历日历相关信息

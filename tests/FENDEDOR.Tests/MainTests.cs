@@ -33,6 +33,14 @@ namespace FENDEDOR.Tests
             return Regex.Match(browser.Html, "background-color:(\\w+);[^>]*><a href=\"javascript:__doPostBack\\('[^']*Calendar1','" + Day(date) + "'\\)").Groups[1].Value;
         }
 
+        /// <summary>
+        /// 本月的某一天（总在日历上显示）
+        /// </summary>
+        public static DateTime ThisMonth(int day)
+        {
+            return new DateTime(DateTime.Today.Year, DateTime.Today.Month, day);
+        }
+
         public static Browser Book(Browser browser, DateTime date, string shopId, string tables, string bookingType)
         {
             return browser.Post("btnAdd", ("txtSelectDate", date.ToString("yyyy-MM-dd")), ("hdfSelectDate", date.ToString("yyyyMMdd")), ("ddlBookingShop", shopId),
@@ -72,7 +80,7 @@ namespace FENDEDOR.Tests
         [Fact]
         public void AdministratorSeesEveryUsersDaysUntilAnotherShopIsSelected()
         {
-            DateTime booked = DateTime.Today.AddDays(3);
+            DateTime booked = ThisMonth(3);
             Book(site.LogIn(site.ActiveUser("9", "01")), booked, "01", "10", "1");
 
             Browser admin = site.LogIn(site.ActiveUser("0", "01"));
@@ -92,7 +100,7 @@ namespace FENDEDOR.Tests
         public void AddRefusesEachEmptyFieldAndAddsWhenAllAreGiven()
         {
             string member = site.ActiveUser("9", "02");
-            DateTime date = DateTime.Today.AddDays(5);
+            DateTime date = ThisMonth(5);
             Browser browser = site.LogIn(member);
 
             browser.Post("btnAdd", ("ddlBookingShop", ""));
@@ -119,6 +127,48 @@ namespace FENDEDOR.Tests
             Assert.DoesNotContain("20270101", browser.Html);
             Assert.DoesNotContain("value=\"7\"", browser.Html);
             Assert.DoesNotContain("<option selected=\"selected\" value=\"1\">已定</option>", browser.Html);
+        }
+
+        /// <summary>
+        /// 普通会员新增一个意向预约，选择那一天，在一览里选中它
+        /// </summary>
+        private Browser PickNewBooking(DateTime date, out string member)
+        {
+            member = site.ActiveUser("9", "01");
+            Browser browser = Book(site.LogIn(member), date, "01", "9", "0");
+            browser.PostBack("Calendar1", Day(date));
+            return browser.PostBack("gvBookInfo", "Select$0");
+        }
+
+        [Fact]
+        public void PickedBookingFillsTheFormAndEditSavesIt()
+        {
+            DateTime date = ThisMonth(20);
+            Browser browser = PickNewBooking(date, out string member);
+            Assert.Contains("value=\"9\"", browser.Html);
+            Assert.Contains("value=\"备注9\"", browser.Html);
+            Assert.Contains("<option selected=\"selected\" value=\"0\">意向</option>", browser.Html);
+            Assert.DoesNotContain("disabled=\"disabled\" id=\"ctl00_MainContent_btnEdit\"", browser.Html);
+
+            browser.Post("btnEdit", ("txtBookingTableCount", "30"), ("ddlBookingType", "1"), ("txtNotes", "改"));
+
+            Assert.Contains("一号店 2 30 1 1 改 " + member, browser.Text("gvBookInfo"));
+            Assert.Contains("disabled=\"disabled\" id=\"ctl00_MainContent_btnEdit\"", browser.Html);
+            Assert.Equal("Red", Colour(browser.PostBack("Calendar1", Day(date.AddDays(1))), date));
+            Assert.Equal("30|1|改|1|" + member, site.Sql("SELECT TABLECOUNT, BOOKINGTYPE, NOTES, DELFLG, UPDATEUSER FROM BOOKINGINFO WHERE USERNAME = '" + member + "';"));
+        }
+
+        [Fact]
+        public void DeleteMarksThePickedBookingDeleted()
+        {
+            DateTime date = ThisMonth(21);
+            Browser browser = PickNewBooking(date, out string member);
+
+            browser.Post("btnDelete");
+
+            Assert.Null(browser.Text("gvBookInfo"));
+            Assert.Equal("White", Colour(browser.PostBack("Calendar1", Day(date.AddDays(1))), date));
+            Assert.Equal("D", site.Sql("SELECT DELFLG FROM BOOKINGINFO WHERE USERNAME = '" + member + "';"));
         }
     }
 }
