@@ -37,7 +37,7 @@ namespace FENDEDOR
             DateTime execDatetime = DateTime.Now;
             htParam = new SortHashtable();
             htParam.Add("USERNAME", RegisterUser.UserName);
-            htParam.Add("PASSWORD", RegisterUser.Password);
+            htParam.Add("PASSWORD", ProjectUtil.HashPassword(RegisterUser.Password));
             htParam.Add("NickName", txtNickName.Text);
             htParam.Add("DELFLG", ProjectConst.DELFLG_0);
             htParam.Add("LEVEL", ProjectConst.LEVEL_9);

@@ -20,10 +20,9 @@ namespace FENDEDOR
             DataSet ds = new DataSet();
             SortHashtable paramTable = new SortHashtable();
             paramTable.Add("USERNAME", loginUser.UserName);
-            paramTable.Add("PASSWORD", loginUser.Password);
             paramTable.Add("DELFLG", "1");
             ds = AccessHelper.ExecuteDataSet("SQL00001", paramTable);            
-            if (ds.Tables[0].Rows.Count > 0)
+            if (ds.Tables[0].Rows.Count > 0 && ProjectUtil.CheckPassword(loginUser.Password, Convert.ToString(ds.Tables[0].Rows[0]["PASSWORD"])))
             {
                 this.Session["login.username"] = ds.Tables[0].Rows[0]["USERNAME"];
                 this.Session["login.nickname"] = ds.Tables[0].Rows[0]["NICKNAME"];

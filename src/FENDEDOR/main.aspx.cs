@@ -257,7 +257,7 @@ namespace FENDEDOR
             if (result == 1)
             {
                 this.InitItems();
-                this.SetCalendarDate(ddlBookingShop.SelectedValue, userName);
+                this.SetCalendarDate(ddlSelectShop.SelectedValue, this.PageUserName);
             }
         }
         #endregion

@@ -87,6 +87,8 @@ namespace FENDEDOR.Tests
             Assert.Equal("Red", Colour(admin, booked));
             Assert.Contains("trNotesPS", admin.Html);
             Assert.Contains("trUserName", admin.Html);
+            Book(admin, ThisMonth(4), "02", "4", "0");
+            Assert.Equal("Red", Colour(admin, booked));
 
             admin.Post("btnSelect", ("ddlSelectShop", "02"));
             Assert.Equal("White", Colour(admin, booked));

@@ -73,8 +73,17 @@ namespace FENDEDOR.Tests
         public string ActiveUser(string level, string shopId, string nickName = "")
         {
             string userName = "u" + Guid.NewGuid().ToString("N").Substring(0, 10);
-            Sql(string.Format("INSERT INTO [USER] (USERNAME, PASSWORD, NICKNAME, DELFLG, LEVEL, SHOPID) VALUES ('{0}', 'pw', '{1}', '1', '{2}', '{3}');", userName, nickName, level, shopId));
+            Register(userName, nickName);
+            Sql(string.Format("UPDATE [USER] SET DELFLG = '1', LEVEL = '{1}', SHOPID = '{2}' WHERE USERNAME = '{0}';", userName, level, shopId));
             return userName;
+        }
+
+        /// <summary>
+        /// 在 Register.aspx 以密码 pw 注册
+        /// </summary>
+        public static Browser Register(string userName, string nickName)
+        {
+            return new Browser().Get("/Register.aspx").Post("CreateUserButton", ("UserName", userName), ("Password", "pw"), ("NickName", nickName));
         }
 
         public Browser LogIn(string userName)

@@ -29,7 +29,9 @@ namespace FENDEDOR.common
         /// </summary>
         static bool DebugLogOutFlg = AppSetting.BoolValue("DebugLogOut");
 
+        [ThreadStatic]
         static string strClassName = String.Empty;
+        [ThreadStatic]
         static string strMethodName = String.Empty;
 
         /// <summary>

@@ -135,6 +135,51 @@ namespace FENDEDOR.common
             return token;
         }
 
+        #region 密码散列
+        /// <summary>
+        /// 密码散列（PBKDF2）的迭代次数
+        /// </summary>
+        private const int PASSWORD_HASH_ITERATIONS = 10000;
+
+        /// <summary>
+        /// 生成保存到数据库的密码散列
+        /// </summary>
+        /// <param name="password">密码</param>
+        /// <returns>随机盐:PBKDF2散列（Base64）</returns>
+        public static string HashPassword(string password)
+        {
+            byte[] salt = new byte[16];
+            new RNGCryptoServiceProvider().GetBytes(salt);
+            return Convert.ToBase64String(salt) + ":" + ProjectUtil.HashPassword(password, salt);
+        }
+
+        /// <summary>
+        /// 检查密码是否与保存的密码散列一致
+        /// </summary>
+        /// <param name="password">密码</param>
+        /// <param name="passwordHash">HashPassword生成的密码散列</param>
+        /// <returns>true：一致 false：不一致</returns>
+        public static bool CheckPassword(string password, string passwordHash)
+        {
+            string[] parts = passwordHash.Split(':');
+            return parts.Length == 2 && parts[1].Equals(ProjectUtil.HashPassword(password, Convert.FromBase64String(parts[0])));
+        }
+
+        /// <summary>
+        /// 用指定的盐计算密码的PBKDF2散列
+        /// </summary>
+        /// <param name="password">密码</param>
+        /// <param name="salt">盐</param>
+        /// <returns>散列（Base64）</returns>
+        private static string HashPassword(string password, byte[] salt)
+        {
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, salt, PASSWORD_HASH_ITERATIONS, HashAlgorithmName.SHA256))
+            {
+                return Convert.ToBase64String(pbkdf2.GetBytes(32));
+            }
+        }
+        #endregion
+
         /// <summary>
         /// 移除Cookie
         /// </summary>

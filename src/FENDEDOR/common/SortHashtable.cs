@@ -18,6 +18,22 @@ namespace FENDEDOR.common
             keys.Add(key);
         }
 
+        public override object this[object key]
+        {
+            get
+            {
+                return base[key];
+            }
+            set
+            {
+                if (!base.ContainsKey(key))
+                {
+                    keys.Add(key);
+                }
+                base[key] = value;
+            }
+        }
+
         public override System.Collections.ICollection Keys
         {
             get
