@@ -148,9 +148,8 @@ namespace FENDEDOR.common
         /// <returns>随机盐:PBKDF2散列（Base64）</returns>
         public static string HashPassword(string password)
         {
-            byte[] salt = new byte[16];
-            new RNGCryptoServiceProvider().GetBytes(salt);
-            return Convert.ToBase64String(salt) + ":" + ProjectUtil.HashPassword(password, salt);
+            string salt = ProjectUtil.GetToken();
+            return salt + ":" + ProjectUtil.HashPassword(password, Convert.FromBase64String(salt));
         }
 
         /// <summary>
