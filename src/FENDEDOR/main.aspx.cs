@@ -24,13 +24,13 @@ namespace FENDEDOR
             None = 2
         }
 
-        private Dictionary<ReserveDateType, Color> dicResurveDateColor = new Dictionary<ReserveDateType, Color>() { 
+        private Dictionary<ReserveDateType, Color> dicReserveDateColor = new Dictionary<ReserveDateType, Color>() { 
             {ReserveDateType.Disabled, Color.Red}, 
             {ReserveDateType.Enabled, Color.Blue},
             {ReserveDateType.None, Color.White}
         };
 
-        private Dictionary<ReserveDateType, Color> dicResurveFontColor = new Dictionary<ReserveDateType, Color>() { 
+        private Dictionary<ReserveDateType, Color> dicReserveFontColor = new Dictionary<ReserveDateType, Color>() { 
             {ReserveDateType.Disabled, Color.White}, 
             {ReserveDateType.Enabled, Color.White},
             {ReserveDateType.None, Color.Black}
@@ -154,8 +154,8 @@ namespace FENDEDOR
             {
                 reserveType = ReserveDateType.None;
             }
-            e.Cell.BackColor = this.dicResurveDateColor[reserveType];
-            e.Cell.ForeColor = this.dicResurveFontColor[reserveType];
+            e.Cell.BackColor = this.dicReserveDateColor[reserveType];
+            e.Cell.ForeColor = this.dicReserveFontColor[reserveType];
             if (e.Day.IsToday)
             {
                 e.Cell.ForeColor = Color.Gold;
@@ -347,7 +347,7 @@ namespace FENDEDOR
         /// <param name="shopId">店铺ID</param>
         /// <param name="userName">用户姓名</param>
         /// <returns>预约信息</returns>
-        private DataTable GetShopList(string shopId, string userName)
+        private DataTable GetReserveList(string shopId, string userName)
         {
             DataSet ds = new DataSet();
             DataTable dt = new DataTable();
@@ -379,7 +379,7 @@ namespace FENDEDOR
         private void SetCalendarDate(string shopId, string userName)
         {
             this.dicCalendarDate = new Dictionary<DateTime, ReserveDateType>();
-            DataTable resDt = this.GetShopList(shopId, userName);
+            DataTable resDt = this.GetReserveList(shopId, userName);
             if (resDt != null)
             {
                 DateTime tempDate;
