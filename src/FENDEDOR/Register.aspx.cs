@@ -38,7 +38,7 @@ namespace FENDEDOR
             htParam = new SortHashtable();
             htParam.Add("USERNAME", RegisterUser.UserName);
             htParam.Add("PASSWORD", ProjectUtil.HashPassword(RegisterUser.Password));
-            htParam.Add("NickName", txtNickName.Text);
+            htParam.Add("NICKNAME", txtNickName.Text);
             htParam.Add("DELFLG", ProjectConst.DELFLG_0);
             htParam.Add("LEVEL", ProjectConst.LEVEL_9);
             htParam.Add("SHOPID", string.Empty);

@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
+using FENDEDOR.common;
 
 namespace IxriTor
 {
@@ -11,25 +12,25 @@ namespace IxriTor
         protected void Page_Load(object sender, EventArgs e)
         {
             // URLチェック
-            if ((HttpContext.Current.Request.RawUrl.Equals("/login.aspx") == false)
-             && (HttpContext.Current.Request.RawUrl.Equals("/Register.aspx") == false)
-             && (string.IsNullOrEmpty(Convert.ToString(Session["login.username"]))))
+            if ((HttpContext.Current.Request.RawUrl.Equals(ProjectConst.PAGEID_LOGIN) == false)
+             && (HttpContext.Current.Request.RawUrl.Equals(ProjectConst.PAGEID_REGISTER) == false)
+             && (string.IsNullOrEmpty(Convert.ToString(Session[ProjectConst.SESSION_LOGIN_USERNAME]))))
             {
                 HttpContext.Current.Session.Abandon();
                 HttpContext.Current.Request.Cookies.Clear();
 
-                Response.Redirect("/login.aspx");
+                Response.Redirect(ProjectConst.PAGEID_LOGIN);
             }
             else
             {
                 // 昵称をセット
-                string loginNickname = Convert.ToString(Session["login.nickname"]);
+                string loginNickname = Convert.ToString(Session[ProjectConst.SESSION_LOGIN_NICKNAME]);
                 
 
                 if (string.IsNullOrEmpty(loginNickname))
                 {
                     // ログインユーザー名をセット
-                    lblLoginName.Text = Convert.ToString(Session["login.username"]);
+                    lblLoginName.Text = Convert.ToString(Session[ProjectConst.SESSION_LOGIN_USERNAME]);
                 }
                 else
                 {
@@ -38,12 +39,12 @@ namespace IxriTor
                 }
             }
 
-            if (HttpContext.Current.Request.RawUrl.Equals("/login.aspx"))
+            if (HttpContext.Current.Request.RawUrl.Equals(ProjectConst.PAGEID_LOGIN))
             {
                 divRegister.Visible = false;
                 divLoginFailed.Visible = false;
             }
-            else if (HttpContext.Current.Request.RawUrl.Equals("/Register.aspx"))
+            else if (HttpContext.Current.Request.RawUrl.Equals(ProjectConst.PAGEID_REGISTER))
             {
                 divRegister.Visible = true;
                 divLoginFailed.Visible = false;
@@ -65,7 +66,7 @@ namespace IxriTor
             HttpContext.Current.Request.Cookies.Clear();
 
             // ログイン画面にリダイレクト
-            Response.Redirect("/login.aspx");
+            Response.Redirect(ProjectConst.PAGEID_LOGIN);
         }
 
     }

@@ -20,20 +20,20 @@ namespace FENDEDOR
             DataSet ds = new DataSet();
             SortHashtable paramTable = new SortHashtable();
             paramTable.Add("USERNAME", loginUser.UserName);
-            paramTable.Add("DELFLG", "1");
-            ds = AccessHelper.ExecuteDataSet("SQL00001", paramTable);            
+            paramTable.Add("DELFLG", ProjectConst.DELFLG_1);
+            ds = AccessHelper.ExecuteDataSet(ProjectConst.SQL00001, paramTable);            
             if (ds.Tables[0].Rows.Count > 0 && ProjectUtil.CheckPassword(loginUser.Password, Convert.ToString(ds.Tables[0].Rows[0]["PASSWORD"])))
             {
-                this.Session["login.username"] = ds.Tables[0].Rows[0]["USERNAME"];
-                this.Session["login.nickname"] = ds.Tables[0].Rows[0]["NICKNAME"];
-                this.Session["login.level"] = ds.Tables[0].Rows[0]["LEVEL"];
-                this.Session["login.shopId"] = ds.Tables[0].Rows[0]["SHOPID"];
+                this.Session[ProjectConst.SESSION_LOGIN_USERNAME] = ds.Tables[0].Rows[0]["USERNAME"];
+                this.Session[ProjectConst.SESSION_LOGIN_NICKNAME] = ds.Tables[0].Rows[0]["NICKNAME"];
+                this.Session[ProjectConst.SESSION_LOGIN_LEVEL] = ds.Tables[0].Rows[0]["LEVEL"];
+                this.Session[ProjectConst.SESSION_LOGIN_SHOPID] = ds.Tables[0].Rows[0]["SHOPID"];
 
-                Response.Redirect("/main.aspx");
+                Response.Redirect(ProjectConst.PAGEID_MAIN);
             }
             else
             {
-                ProjectUtil.SetErrListToPanel(pnlErrPlaceHolder, "用户名或者密码错误", "form_errmsg", "form_err_blk");
+                ProjectUtil.SetErrListToPanel(pnlErrPlaceHolder, ProjectConst.MESSAGE_ERROR_00001, "form_errmsg", "form_err_blk");
             }
         }
     }

@@ -102,7 +102,7 @@ namespace FENDEDOR
                 this.SetCalendarDate(ddlSelectShop.SelectedValue, userName);
                 DateTime selectDate = DateTime.Now;
                 this.SetChineseCalendar(selectDate);
-                this.ShowBookInfo(ddlSelectShop.SelectedValue, userName, selectDate.ToString("yyyyMMdd"));
+                this.ShowBookInfo(ddlSelectShop.SelectedValue, userName, selectDate.ToString(ProjectConst.DATETIME_FORMAT_YYYYMMDD));
             }
             else
             {
@@ -133,7 +133,7 @@ namespace FENDEDOR
         protected void Calendar1_SelectionChanged(object sender, EventArgs e)
         {
             this.SetChineseCalendar(Calendar1.SelectedDate);
-            this.ShowBookInfo(ddlSelectShop.SelectedValue, this.PageUserName, Calendar1.SelectedDate.ToString("yyyyMMdd"));
+            this.ShowBookInfo(ddlSelectShop.SelectedValue, this.PageUserName, Calendar1.SelectedDate.ToString(ProjectConst.DATETIME_FORMAT_YYYYMMDD));
         }
         #endregion
 

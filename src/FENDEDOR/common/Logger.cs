@@ -18,7 +18,7 @@ namespace FENDEDOR.common
         public static readonly Logger instance = new Logger();
 
         // ログ機能利用
-        static ILog iLog = LogManager.GetLogger("LocalFileLog");
+        static ILog iLog = LogManager.GetLogger(LOGGER_APPENDER_NAME);
         /// <summary>
         /// TextLog出力判断フラグ
         /// </summary>
