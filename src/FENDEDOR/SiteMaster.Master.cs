@@ -35,7 +35,7 @@ namespace IxriTor
                 else
                 {
                     // ログイン名称をセット
-                    lblLoginName.Text = Convert.ToString(loginNickname);
+                    lblLoginName.Text = loginNickname;
                 }
             }
 
